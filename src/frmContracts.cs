@@ -1,0 +1,208 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Windows.Forms;
+
+namespace _0_ГЛР_ОИП_24
+{
+    public partial class frmContracts : System.Windows.Forms.Form
+    {
+        public frmContracts()
+        {
+            // Handlers are attached in the constructor, before InitializeComponent, and Load fires
+            // only when the form is first shown.
+            base.Load += new System.EventHandler(this.frmContracts_Load);
+            base.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmContracts_FormClosed);
+            // FormClosing runs before FormClosed and can still cancel the close. FormClosed runs
+            // only once the close goes through.
+            base.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmContracts_FormClosing);
+            // Query templates keyed by report form number. {0} takes the region code and is always
+            // compared as text ('{0}'). Stored rows are joined with a zero-filled row for each
+            // forestry of that region. The LEFT JOIN ... Is Null filter keeps zero rows only where
+            // no stored row has the same keys, so each pair of forestry and row code appears once.
+            dict_Query = new Dictionary<string, string>
+            {
+                {
+                    "9",
+                    @"SELECT GLR.КодСубъектаРФ, GLR.КодЛесничества, Словарь_Лесничеств.НаименованиеЛесничества, GLR.КодВидПраваПользования, Sp.ВидПраваПользования, GLR.ДревесинаГа, GLR.Древесина,
+		GLR.ДревОст, GLR.Живица, GLR.НедрРес, GLR.ПищРес, GLR.Охота, GLR.СелХоз, GLR.Наука,
+		GLR.Рекреац, GLR.ЛеснПлант, GLR.ПлодЯгод, GLR.Геолог, GLR.Водохран, GLR.ЛинОбъект, GLR.ДревИные,
+		GLR.Религия, GLR.Саженцы, GLR.ИныеВиды, GLR.ИзыскательскиеРаботы
+FROM Словарь_Лесничеств INNER JOIN (Данные_9ГЛР AS GLR INNER JOIN Сп_ВидПраваПользования AS Sp ON GLR.КодВидПраваПользования = Sp.КодВидПраваПользования) ON (GLR.КодЛесничества = Словарь_Лесничеств.КодЛесничества) AND (Словарь_Лесничеств.КодСубъектаРФ = GLR.КодСубъектаРФ) 
+UNION SELECT PART1.* FROM (SELECT SP.КодСубъектаРФ AS КодСубъектаРФ, SL.КодЛесничества, SL.НаименованиеЛесничества, SP.КодВидПраваПользования, SP.ВидПраваПользования,
+		SP.ДревесинаГа, SP.Древесина, SP.ДревОст, SP.Живица, SP.НедрРес, SP.ПищРес, SP.Охота, SP.СелХоз, SP.Наука, SP.Рекреац, SP.ЛеснПлант, SP.ПлодЯгод, SP.Геолог, SP.Водохран, SP.ЛинОбъект, 
+		SP.ДревИные, SP.Религия, SP.Саженцы, SP.ИныеВиды, SP.ИзыскательскиеРаботы 
+		FROM (SELECT '{0}' AS КодСубъектаРФ, Сп_ВидПраваПользования.КодВидПраваПользования, Сп_ВидПраваПользования.ВидПраваПользования,
+		0 AS ДревесинаГа, 0 AS Древесина, 0 AS ДревОст, 0 AS Живица, 0 AS НедрРес, 0 AS ПищРес, 0 AS Охота, 0 AS СелХоз, 0 AS Наука, 0 AS Рекреац, 0 AS ЛеснПлант, 
+		0 AS ПлодЯгод, 0 AS Саженцы, 0 AS Геолог, 0 AS Водохран, 0 AS ЛинОбъект, 0 AS ДревИные, 0 AS Религия, 0 AS ИныеВиды, 0 AS ИзыскательскиеРаботы FROM Сп_ВидПраваПользования) 
+		AS SP INNER JOIN Словарь_Лесничеств AS SL ON SP.КодСубъектаРФ = SL.КодСубъектаРФ) 
+		AS PART1 LEFT JOIN (SELECT CODE.КодСубъектаРФ, CODE.КодЛесничества, CODE.КодВидПраваПользования FROM Данные_9ГЛР AS CODE) As CODE ON (PART1.КодВидПраваПользования = CODE.КодВидПраваПользования) 
+		AND (PART1.КодЛесничества = CODE.КодЛесничества) AND (PART1.КодСубъектаРФ = CODE.КодСубъектаРФ) WHERE (((CODE.КодВидПраваПользования) Is Null){1}) ORDER BY GLR.КодЛесничества, GLR.КодВидПраваПользования;"
+                },
+                {
+                    "15",
+                    @"SELECT PART1.* FROM (SELECT SpL.КодСубъектаРФ, SpL.КодЛесничества, SpL.НаименованиеЛесничества, Sp_15.КодВидыМероприятий, Sp_15.Наименование, 
+	 Sp_15.ЕдИзмЛ, IIf(Sp_15.Доступ,'1','0') As Доступ, Sp_15.КодСтроки, Sp_15.Сумма, Sp_15.Сумма2, Sp_15.Меньше, Sp_15.Вкладки, 0 AS ОбъёмУстан, 
+	 0 AS ОбъёмВыполнение, 0 as ОбъёмВыполнениеЛица 
+	 FROM Сп_ВидыМероприятий_15 AS Sp_15, Словарь_Лесничеств AS SpL WHERE (((SpL.КодСубъектаРФ)='{0}')) 
+	 ORDER BY SpL.КодСубъектаРФ, SpL.КодЛесничества, Sp_15.КодВидыМероприятий) 
+	 AS PART1 LEFT JOIN (SELECT КодСубъектаРФ, КодЛесничества, КодВидыМероприятий FROM Данные_15ГЛР) 
+	 AS CON ON (PART1.КодВидыМероприятий = CON.КодВидыМероприятий) AND (PART1.КодЛесничества = CON.КодЛесничества) AND 
+	 (PART1.КодСубъектаРФ = CON.КодСубъектаРФ) WHERE (CON.КодВидыМероприятий Is Null) {1}UNION SELECT * FROM (SELECT Dt_15.КодСубъектаРФ, Dt_15.КодЛесничества, SpL.НаименованиеЛесничества,
+	 Dt_15.КодВидыМероприятий, Sp_15.Наименование, Sp_15.ЕдИзмЛ, IIf(Sp_15.Доступ,'1','0') As Доступ, Sp_15.КодСтроки, Sp_15.Сумма, Sp_15.Сумма2, 
+	 Sp_15.Меньше, Sp_15.Вкладки, Dt_15.ОбъёмУстан, Dt_15.ОбъёмВыполнение, Dt_15.ОбъёмВыполнениеЛица 
+	 FROM Словарь_Лесничеств As SpL INNER JOIN (Сп_ВидыМероприятий_15 AS Sp_15 INNER JOIN Данные_15ГЛР AS Dt_15 ON 
+	 Sp_15.КодВидыМероприятий = Dt_15.КодВидыМероприятий) ON (Dt_15.КодЛесничества = SpL.КодЛесничества) AND 
+	 (SpL.КодСубъектаРФ = Dt_15.КодСубъектаРФ)) AS PART2 
+	 ORDER BY КодСубъектаРФ, КодЛесничества, КодВидыМероприятий;"
+                },
+                {
+                    "16",
+                    @"SELECT PART1.* FROM (SELECT SpL.КодСубъектаРФ, SpL.КодЛесничества, SpL.НаименованиеЛесничества, Sp_16.КодВидыМероприятий, Sp_16.Наименование, 
+	Sp_16.ЕдИзмЛ, IIf(Sp_16.Доступ,'1','0') As Доступ, Sp_16.КодСтроки, Sp_16.БольшеСуммы, Sp_16.Вкладки, 0 AS ОбъёмУстан, 
+	0 AS ОбъёмВыполнение, 0 as ОбъёмВыполнениеЛица FROM Сп_ВидыМероприятий_16 AS Sp_16, Словарь_Лесничеств AS SpL WHERE 
+	(((SpL.КодСубъектаРФ)='{0}') and ((Not (Sp_16.КодСтроки) Is Null))) 
+	ORDER BY SpL.КодСубъектаРФ, SpL.КодЛесничества, Sp_16.КодВидыМероприятий) 
+	AS PART1 LEFT JOIN (SELECT КодСубъектаРФ, КодЛесничества, КодВидыМероприятий FROM Данные_16ГЛР) 
+	AS CON ON (PART1.КодВидыМероприятий = CON.КодВидыМероприятий) AND (PART1.КодЛесничества = CON.КодЛесничества) AND (PART1.КодСубъектаРФ = CON.КодСубъектаРФ) 
+	WHERE (CON.КодВидыМероприятий Is Null) 
+	 {1} UNION SELECT * FROM (SELECT Dt_16.КодСубъектаРФ, Dt_16.КодЛесничества, SpL.НаименованиеЛесничества, Dt_16.КодВидыМероприятий, Sp_16.Наименование, 
+	Sp_16.ЕдИзмЛ, IIf(Sp_16.Доступ,'1','0') As Доступ, Sp_16.КодСтроки, Sp_16.БольшеСуммы, Sp_16.Вкладки, Dt_16.ОбъёмУстан, Dt_16.ОбъёмВыполнение, 
+	Dt_16.ОбъёмВыполнениеЛица FROM Словарь_Лесничеств As SpL INNER JOIN (Сп_ВидыМероприятий_16 AS Sp_16 INNER JOIN Данные_16ГЛР AS Dt_16 ON 
+	Sp_16.КодВидыМероприятий = Dt_16.КодВидыМероприятий) ON (Dt_16.КодЛесничества = SpL.КодЛесничества) AND (SpL.КодСубъектаРФ = Dt_16.КодСубъектаРФ)) 
+	AS PART2 ORDER BY КодСубъектаРФ, КодЛесничества, КодСтроки;"
+                },
+                {
+                    "4",
+                    @"SELECT BASE.КодСубъектаРФ, BASE.КодЛесничества, SLL.НаименованиеЛесничества, BASE.НаименованиеУчЛесничества, BASE.РеквизитМатНомер, BASE.РеквизитМатДата, BASE.РеквизитКоНомер, BASE.РеквизитКоДата, BASE.Площадь,
+	BASE.КолКвартал, BASE.КолВыдел, BASE.ПлощадьКроме 
+FROM Словарь_Лесничеств AS SLL INNER JOIN (SELECT * FROM (SELECT D4.КодСубъектаРФ, D4.КодЛесничества, D4.НаименованиеУчЛесничества, D4.РеквизитМатНомер, 
+	D4.РеквизитМатДата, D4.РеквизитКоНомер, D4.РеквизитКоДата, D4.Площадь, D4.КолКвартал, D4.КолВыдел, D4.ПлощадьКроме FROM Данные_4ГЛР As D4) AS PART1 
+UNION SELECT * FROM (SELECT Sl.КодСубъектаРФ, Sl.КодЛесничества, Sl.НаименованиеУчЛесничества, '' AS РеквизитМатНомер, Null AS РеквизитМатДата, '' AS РеквизитКоНомер, 
+	Null AS РеквизитКоДата,0 AS Площадь, 0 AS КолКвартал, 0 AS КолВыдел, 0 AS ПлощадьКроме 
+	FROM Словарь_Лесничеств LEFT JOIN (Словарь_УчастковыхЛесничеств AS Sl LEFT JOIN Данные_4ГЛР AS D4 ON (Sl.НаименованиеУчЛесничества = D4.НаименованиеУчЛесничества) 
+	AND (Sl.КодЛесничества = D4.КодЛесничества) AND (Sl.КодСубъектаРФ = D4.КодСубъектаРФ)) ON (Словарь_Лесничеств.КодСубъектаРФ = Sl.КодСубъектаРФ) 
+	AND (Словарь_Лесничеств.КодЛесничества = Sl.КодЛесничества) WHERE (((Sl.КодСубъектаРФ)='{0}') AND ((D4.КодСубъектаРФ) Is Null))) AS PART2 {1}
+UNION SELECT * FROM (SELECT '{0}' AS КодСубъектаРФ, SlL.КодЛесничества, ' ИТОГО' AS НаименованиеУчЛесничества, '' AS РеквизитМатНомер, 
+	Null AS РеквизитМатДата, '' AS РеквизитКоНомер, Null AS РеквизитКоДата,0 AS Площадь, 0 AS КолКвартал, 0 AS КолВыдел, 0 AS ПлощадьКроме 
+	FROM (SELECT DISTINCT Данные_4ГЛР.КодСубъектаРФ, Данные_4ГЛР.КодЛесничества FROM Данные_4ГЛР WHERE 
+	НаименованиеУчЛесничества=' ИТОГО') 
+	AS DD RIGHT JOIN (Словарь_Лесничеств AS SlL LEFT JOIN Данные_4ГЛР AS D4 ON SlL.КодСубъектаРФ = D4.КодСубъектаРФ) ON 
+	(DD.КодЛесничества = SlL.КодЛесничества) AND (DD.КодСубъектаРФ = SlL.КодСубъектаРФ) WHERE (((SlL.КодСубъектаРФ)='{0}') AND ((DD.КодЛесничества) Is Null))) AS PART3 {1}) 
+	AS BASE ON (SLL.КодЛесничества = BASE.КодЛесничества) AND (SLL.КодСубъектаРФ = BASE.КодСубъектаРФ)"
+                },
+                {
+                    "8",
+                    @"SELECT Словарь_Лесничеств.НаименованиеЛесничества, Base.* FROM Словарь_Лесничеств INNER JOIN 
+
+(SELECT * FROM (SELECT  PART2.* FROM (SELECT SL.КодСубъектаРФ, SL.КодЛесничества, Сп_РасчётнаяЛесосека_8.КодКЛ, Сп_РасчётнаяЛесосека_8.КодВидаРубок, Сп_РасчётнаяЛесосека_8.Наименование, Сп_РасчётнаяЛесосека_8.Доступ, Сп_РасчётнаяЛесосека_8.Сумма, Сп_РасчётнаяЛесосека_8.Сумма2, Сп_РасчётнаяЛесосека_8.ЕдИзмЛ, Сп_РасчётнаяЛесосека_8.КодСтроки, 0 AS РЛОбъёмВсего, 0 AS РЛОбъёмХвИтого, 0 AS РЛОбъёмХвСосна, 0 AS РЛОбъёмХвЕль, 0 AS РЛОбъёмХвДругие, 0 AS РЛОбъёмТвИтого, 0 AS РЛОбъёмТвДуб, 0 AS РЛОбъёмТвБук, 0 AS РЛОбъёмТвДругие, 0 AS РЛОбъёмМяИтого, 0 AS РЛОбъёмМяБерёза, 0 AS РЛОбъёмМяОсина, 0 AS РЛОбъёмМяДругие, 0 AS ФОбъёмВсего, 0 AS ФОбъёмХвИтого, 0 AS ФОбъёмХвСосна, 0 AS ФОбъёмХвЕль, 0 AS ФОбъёмХвДругие, 0 AS ФОбъёмТвИтого, 0 AS ФОбъёмТвДуб, 0 AS ФОбъёмТвБук, 0 AS ФОбъёмТвДругие, 0 AS ФОбъёмМяИтого, 0 AS ФОбъёмМяБерёза, 0 AS ФОбъёмМяОсина, 0 AS ФОбъёмМяДругие FROM Сп_РасчётнаяЛесосека_8, Словарь_Лесничеств AS SL WHERE SL.КодСубъектаРФ='{0}') 
+
+ AS PART2 LEFT JOIN Данные_8ГЛР AS GLR8 ON (PART2.КодВидаРубок = GLR8.КодВидаРубок) AND (PART2.КодКЛ = GLR8.КодКЛ) AND (PART2.КодЛесничества = GLR8.КодЛесничества) AND (PART2.КодСубъектаРФ = GLR8.КодСубъектаРФ) WHERE (((GLR8.КодСубъектаРФ) Is Null))) 
+
+AS PART3
+
+{1} UNION SELECT GLR8.КодСубъектаРФ, GLR8.КодЛесничества, SP.КодКЛ, SP.КодВидаРубок, SP.Наименование, SP.Доступ, SP.Сумма, SP.Сумма2, SP.ЕдИзмЛ, SP.КодСтроки, GLR8.РЛОбъёмВсего, GLR8.РЛОбъёмХвИтого, GLR8.РЛОбъёмХвСосна, GLR8.РЛОбъёмХвЕль, GLR8.РЛОбъёмХвДругие, GLR8.РЛОбъёмТвИтого, GLR8.РЛОбъёмТвДуб, GLR8.РЛОбъёмТвБук, GLR8.РЛОбъёмТвДругие, GLR8.РЛОбъёмМяИтого, GLR8.РЛОбъёмМяБерёза, GLR8.РЛОбъёмМяОсина, GLR8.РЛОбъёмМяДругие, GLR8.ФОбъёмВсего, GLR8.ФОбъёмХвИтого, GLR8.ФОбъёмХвСосна, GLR8.ФОбъёмХвЕль, GLR8.ФОбъёмХвДругие, GLR8.ФОбъёмТвИтого, GLR8.ФОбъёмТвДуб, GLR8.ФОбъёмТвБук, GLR8.ФОбъёмТвДругие, GLR8.ФОбъёмМяИтого, GLR8.ФОбъёмМяБерёза, GLR8.ФОбъёмМяОсина, GLR8.ФОбъёмМяДругие FROM Сп_РасчётнаяЛесосека_8 AS SP RIGHT JOIN Данные_8ГЛР AS GLR8 ON (SP.КодВидаРубок = GLR8.КодВидаРубок) AND (SP.КодКЛ = GLR8.КодКЛ)) 
+
+AS Base ON (Base.КодЛесничества = Словарь_Лесничеств.КодЛесничества) AND (Словарь_Лесничеств.КодСубъектаРФ = Base.КодСубъектаРФ);"
+                },
+                {
+                    "14",
+                    @"SELECT * FROM 
+
+(SELECT * FROM 
+(SELECT DTT14.КодСубъектаРФ, DTT14.КодЛесничества, DTT14.КодОбъектаЛС, '10' AS PRT, '' AS КодПороды, SPO14.Наименование, DTT14.НаименованиеУчЛесничества, DTT14.Урочище, 
+	DTT14.Квартал, DTT14.Выделы, DTT14.Площадь, '' AS НаимПороды, 'нет' AS Аттестация, 'нет' AS Семеношение, 0 AS Количество FROM Сп_ОбъектЛС_14 AS SPO14 INNER JOIN Данные_14ГЛР AS DTT14 ON SPO14.КодОбъектаЛС = DTT14.КодОбъектаЛС
+UNION 
+SELECT DTP14.КодСубъектаРФ, DTP14.КодЛесничества, '' AS КодОбъектаЛС, '20' AS PRT, DTP14.КодПороды, '' AS Наименование, DTP14.НаименованиеУчЛесничества, 
+	DTP14.Урочище, DTP14.Квартал, DTP14.Выделы, 0 AS Площадь, SPP.Наименование AS НаимПороды, IIf(DTP14.Аттестация,'да','нет') AS Аттестация, IIf(DTP14.Семеношение,'да','нет') 
+	AS Семеношение, DTP14.Количество FROM Сп_Порода AS SPP INNER JOIN Данные_14ГЛР_Плюс AS DTP14 ON SPP.КодПороды = DTP14.КодПороды)
+UNION
+SELECT DTT14.КодСубъектаРФ, DTT14.КодЛесничества, DTT14.КодОбъектаЛС, '30' AS PRT, '' AS КодПороды, SPO14.Наименование, '' AS НаименованиеУчЛесничества, '' AS Урочище, 
+		'' AS Квартал, '' AS Выделы, Sum(DTT14.Площадь) AS [Sum-Площадь], '' AS НаимПороды, '' AS Аттестация, '' AS Семеношение, 0 AS Количество 
+		FROM Сп_ОбъектЛС_14 AS SPO14 INNER JOIN Данные_14ГЛР AS DTT14 ON SPO14.КодОбъектаЛС = DTT14.КодОбъектаЛС GROUP BY DTT14.КодСубъектаРФ,DTT14.КодЛесничества, DTT14.КодОбъектаЛС, '30', '', SPO14.Наименование, '', '', '', '', '', '', '', 0)
+WHERE КодСубъектаРФ='{0}' {1}"
+                },
+                {
+                    "17",
+                    @"SELECT GLR.КодСубъектаРФ, GLR.КодЛесничества, Словарь_Лесничеств.НаименованиеЛесничества, GLR.КодТипаДороги, SP.[Наименование], GLR.[1ЛВ], GLR.[2ЛВ], 
+	GLR.[3ЛВ], GLR.[4ЛВ], GLR.ВсегоЛВ, GLR.[1ЛХ], GLR.[2ЛХ], GLR.ВсегоЛХ, GLR.ВсегоОП, GLR.АрендаОП 
+FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR INNER JOIN Словарь_Лесничеств ON (GLR.КодЛесничества = Словарь_Лесничеств.КодЛесничества) AND 
+	(GLR.КодСубъектаРФ = Словарь_Лесничеств.КодСубъектаРФ)) ON SP.КодТипаДороги = GLR.КодТипаДороги 
+ UNION SELECT PART1.* FROM (SELECT SP.КодСубъектаРФ AS КодСубъектаРФ, SL.КодЛесничества, SL.НаименованиеЛесничества, SP.КодТипаДороги, SP.Наименование, SP.[1ЛВ], 
+	SP.[2ЛВ], SP.[3ЛВ], SP.[4ЛВ], SP.[ВсегоЛВ], SP.[1ЛХ], SP.[2ЛХ], SP.[ВсегоЛХ], SP.[ВсегоОП], SP.[АрендаОП] 
+	FROM (SELECT '{0}' AS КодСубъектаРФ, Сп_ТипДороги_17.КодТипаДороги, Сп_ТипДороги_17.Наименование, 0 AS 1ЛВ, 0 AS 2ЛВ, 0 AS 3ЛВ, 0 AS 4ЛВ, 0 AS ВсегоЛВ, 
+	0 AS 1ЛХ, 0 AS 2ЛХ, 0 AS ВсегоЛХ, 0 AS ВсегоОП, 0 AS АрендаОП FROM Сп_ТипДороги_17) 
+	AS SP INNER JOIN Словарь_Лесничеств AS SL ON SP.КодСубъектаРФ = SL.КодСубъектаРФ) 
+	AS PART1 LEFT JOIN (SELECT CODE.КодСубъектаРФ, CODE.КодЛесничества, CODE.КодТипаДороги FROM Данные_17ГЛР AS CODE) As CODE ON (PART1.КодТипаДороги = CODE.КодТипаДороги) 
+	AND (PART1.КодЛесничества = CODE.КодЛесничества) AND (PART1.КодСубъектаРФ = CODE.КодСубъектаРФ) WHERE (((CODE.КодТипаДороги) Is Null){1}) ORDER BY GLR.КодЛесничества, GLR.КодТипаДороги;"
+                }
+            };
+            strQueryMain = "";
+            indColStart = 0;
+            // Per form key, the zero-based position of the first column after the code and name
+            // columns in the query with the same key. For "9" index 5 is ДревесинаГа, for "15"
+            // index 12 is ОбъёмУстан, and for "8" index 11 is РЛОбъёмВсего, because
+            // НаименованиеЛесничества comes before Base.*. Reordering a query's columns means
+            // changing its number here. The values are stored as strings, so readers must parse
+            // them.
+            dict_indCol = new Dictionary<string, string>
+            {
+                {
+                    "9",
+                    5.ToString()
+                },
+                {
+                    "15",
+                    12.ToString()
+                },
+                {
+                    "16",
+                    10.ToString()
+                },
+                {
+                    "4",
+                    4.ToString()
+                },
+                {
+                    "8",
+                    11.ToString()
+                },
+                {
+                    "14",
+                    6.ToString()
+                },
+                {
+                    "17",
+                    5.ToString()
+                }
+            };
+            dict_cmbIndCur = new Dictionary<string, int>();
+            isDirty = false;
+            // All the fields above are set before InitializeComponent. Any handler raised while
+            // the designer code sets control properties then finds the dictionaries non-null.
+            InitializeComponent();
+        }
+
+        //Форма переопределяет метод dispose для очистки списка компонентов.
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                // When disposing is false, the call comes from the finalizer and managed
+                // components are left alone. components stays null when the designer added no
+                // components.
+                if (disposing && components != null)
+                {
+                    components.Dispose();
+                }
+            }
+            finally
+            {
+                // Kept in finally so the base form releases its resources even if disposing the
+                // components throws.
+                base.Dispose(disposing);
+            }
+        }
+    }
+}
