@@ -4,6 +4,13 @@ namespace _0_ГЛР_ОИП_24
     {
         internal sealed partial class u
         {
+            internal string ep;
+            internal string ev;
+            internal string er;
+            internal string es;
+            internal string et;
+            internal string eu;
+
             [System.Runtime.CompilerServices.SpecialName]
             internal bool IsMatchingRow(object r)
             {

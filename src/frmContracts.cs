@@ -1,12 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace _0_ГЛР_ОИП_24
 {
     public partial class frmContracts : System.Windows.Forms.Form
     {
+        private Dictionary<string, string> dict_Query;
+        private string strQueryMain;
+        private int indColStart;
+        private Dictionary<string, string> dict_indCol;
+        private Dictionary<string, int> dict_cmbIndCur;
+        private bool isDirty;
+        private DbProviderFactory factory;
+        private DbConnection conn;
+        private string strКодСубъектаРФ;
+
         public frmContracts()
         {
             // Handlers are attached in the constructor, before InitializeComponent, and Load fires
@@ -203,6 +217,185 @@ FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR I
                 // components throws.
                 base.Dispose(disposing);
             }
+        }
+
+        private void frmContracts_Load(object sender, EventArgs e)
+        {
+            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings["GLR"];
+            strКодСубъектаРФ = ConfigurationManager.AppSettings["КодСубъектаРФ"];
+            factory = DbProviderFactories.GetFactory(settings.ProviderName);
+            conn = factory.CreateConnection();
+            conn.ConnectionString = settings.ConnectionString;
+            conn.Open();
+            cmbLes.DisplayMember = "НаименованиеЛесничества";
+            cmbLes.ValueMember = "КодЛесничества";
+            cmbLes.DataSource = Fill("SELECT КодЛесничества, НаименованиеЛесничества FROM Словарь_Лесничеств WHERE КодСубъектаРФ = ? ORDER BY КодЛесничества", strКодСубъектаРФ);
+            cmbForm.Items.AddRange(dict_Query.Keys.ToArray());
+            cmbForm.SelectedIndex = 0;
+        }
+
+        private void cmbForm_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (isDirty && MessageBox.Show("Сохранить изменения?", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            {
+                Save();
+            }
+            string key = cmbForm.Text;
+            strQueryMain = string.Format(dict_Query[key], strКодСубъектаРФ, "");
+            indColStart = int.Parse(dict_indCol[key]);
+            ShowTable(key);
+            int ind;
+            dict_cmbIndCur.TryGetValue(key, out ind);
+            if (ind < cmbLes.Items.Count)
+            {
+                cmbLes.SelectedIndex = ind;
+            }
+            cmbLes_SelectedIndexChanged(cmbLes, EventArgs.Empty);
+        }
+
+        private void cmbLes_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DataTable table = dgv.DataSource as DataTable;
+            if (table != null && cmbLes.SelectedIndex >= 0)
+            {
+                dict_cmbIndCur[table.TableName] = cmbLes.SelectedIndex;
+                table.DefaultView.RowFilter = string.Format("КодЛесничества = '{0}'", cmbLes.SelectedValue);
+            }
+        }
+
+        private void dgv_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            isDirty = true;
+        }
+
+        private void btnSave_Click(object sender, EventArgs e)
+        {
+            Save();
+        }
+
+        private void frmContracts_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (isDirty)
+            {
+                switch (MessageBox.Show("Сохранить изменения?", Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+                {
+                    case DialogResult.Yes:
+                        e.Cancel = !Save();
+                        break;
+                    case DialogResult.Cancel:
+                        e.Cancel = true;
+                        break;
+                }
+            }
+        }
+
+        private void frmContracts_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            conn.Close();
+        }
+
+        private void ShowTable(string key)
+        {
+            DataTable table = Fill(strQueryMain);
+            table.TableName = key;
+            dgv.DataSource = table;
+            for (int i = 0; i < indColStart; i++)
+            {
+                dgv.Columns[i].ReadOnly = true;
+            }
+            isDirty = false;
+        }
+
+        // Saves every row of the region in the bound table, whichever forestry is shown.
+        private bool Save()
+        {
+            DataTable table = (DataTable)dgv.DataSource;
+            string key = table.TableName;
+            if (key == "14" && !IsUnique14(table))
+            {
+                return false;
+            }
+            string[] names = key == "14" ? new[] { "Данные_14ГЛР", "Данные_14ГЛР_Плюс" } : new[] { "Данные_" + key + "ГЛР" };
+            DataColumn[][] columns = names.Select(n => Fill("SELECT * FROM [" + n + "] WHERE 1 = 0").Columns.Cast<DataColumn>().ToArray()).ToArray();
+            using (DbTransaction tr = conn.BeginTransaction())
+            {
+                foreach (string n in names)
+                {
+                    Command(tr, "DELETE FROM [" + n + "] WHERE КодСубъектаРФ = ?", strКодСубъектаРФ).ExecuteNonQuery();
+                }
+                foreach (DataRow row in table.Rows)
+                {
+                    string prt = key == "14" ? row["PRT"].ToString() : "10";
+                    if (row["КодСубъектаРФ"].ToString() != strКодСубъектаРФ || prt == "30")
+                    {
+                        continue;
+                    }
+                    int i = prt == "20" ? 1 : 0;
+                    object[] values = columns[i].Select(c => i == 1 && (c.ColumnName == "Аттестация" || c.ColumnName == "Семеношение") ? (object)(row[c.ColumnName].ToString() == "да") : row[c.ColumnName]).ToArray();
+                    Command(tr, string.Format("INSERT INTO [{0}] ([{1}]) VALUES ({2})", names[i], string.Join("], [", columns[i].Select(c => c.ColumnName)), string.Join(", ", columns[i].Select(c => "?"))), values).ExecuteNonQuery();
+                }
+                tr.Commit();
+            }
+            ShowTable(key);
+            cmbLes_SelectedIndexChanged(cmbLes, EventArgs.Empty);
+            return true;
+        }
+
+        // The UNION of form 14 would fold two equal '20' records into one, so they are refused.
+        private bool IsUnique14(DataTable table)
+        {
+            string filter = table.DefaultView.RowFilter;
+            table.DefaultView.RowFilter = "";
+            try
+            {
+                foreach (DataGridViewRow row in dgv.Rows)
+                {
+                    if (row.Cells["PRT"].Value.ToString() != "20")
+                    {
+                        continue;
+                    }
+                    u closure = new u();
+                    closure.ep = row.Cells["КодЛесничества"].Value.ToString();
+                    closure.ev = row.Cells["КодПороды"].Value.ToString();
+                    closure.er = row.Cells["НаименованиеУчЛесничества"].Value.ToString();
+                    closure.es = row.Cells["Урочище"].Value.ToString();
+                    closure.et = row.Cells["Квартал"].Value.ToString();
+                    closure.eu = row.Cells["Выделы"].Value.ToString();
+                    if (dgv.Rows.Cast<DataGridViewRow>().Count(r => closure.IsMatchingRow(r)) > 1)
+                    {
+                        MessageBox.Show(string.Format("Запись повторяется: {0}, {1}, {2}, {3}, {4}, {5}", closure.ep, closure.ev, closure.er, closure.es, closure.et, closure.eu), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        return false;
+                    }
+                }
+                return true;
+            }
+            finally
+            {
+                table.DefaultView.RowFilter = filter;
+            }
+        }
+
+        private DataTable Fill(string sql, params object[] values)
+        {
+            DbDataAdapter adapter = factory.CreateDataAdapter();
+            adapter.SelectCommand = Command(null, sql, values);
+            DataTable table = new DataTable();
+            adapter.Fill(table);
+            return table;
+        }
+
+        private DbCommand Command(DbTransaction tr, string sql, params object[] values)
+        {
+            DbCommand command = conn.CreateCommand();
+            command.Transaction = tr;
+            command.CommandText = sql;
+            foreach (object value in values)
+            {
+                DbParameter parameter = command.CreateParameter();
+                parameter.Value = value;
+                command.Parameters.Add(parameter);
+            }
+            return command;
         }
     }
 }
