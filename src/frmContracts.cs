@@ -317,6 +317,7 @@ FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR I
             }
             string[] names = key == "14" ? new[] { "Данные_14ГЛР", "Данные_14ГЛР_Плюс" } : new[] { "Данные_" + key + "ГЛР" };
             DataColumn[][] columns = names.Select(n => Fill("SELECT * FROM [" + n + "] WHERE 1 = 0").Columns.Cast<DataColumn>().ToArray()).ToArray();
+            string[] inserts = names.Select((n, i) => string.Format("INSERT INTO [{0}] ([{1}]) VALUES ({2})", n, string.Join("], [", columns[i].Select(c => c.ColumnName)), string.Join(", ", columns[i].Select(c => "?")))).ToArray();
             using (DbTransaction tr = conn.BeginTransaction())
             {
                 foreach (string n in names)
@@ -332,7 +333,7 @@ FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR I
                     }
                     int i = prt == "20" ? 1 : 0;
                     object[] values = columns[i].Select(c => i == 1 && (c.ColumnName == "Аттестация" || c.ColumnName == "Семеношение") ? (object)(row[c.ColumnName].ToString() == "да") : row[c.ColumnName]).ToArray();
-                    Command(tr, string.Format("INSERT INTO [{0}] ([{1}]) VALUES ({2})", names[i], string.Join("], [", columns[i].Select(c => c.ColumnName)), string.Join(", ", columns[i].Select(c => "?"))), values).ExecuteNonQuery();
+                    Command(tr, inserts[i], values).ExecuteNonQuery();
                 }
                 tr.Commit();
             }
