@@ -355,16 +355,16 @@ FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR I
                     {
                         continue;
                     }
-                    u closure = new u();
-                    closure.ep = row.Cells["КодЛесничества"].Value.ToString();
-                    closure.ev = row.Cells["КодПороды"].Value.ToString();
-                    closure.er = row.Cells["НаименованиеУчЛесничества"].Value.ToString();
-                    closure.es = row.Cells["Урочище"].Value.ToString();
-                    closure.et = row.Cells["Квартал"].Value.ToString();
-                    closure.eu = row.Cells["Выделы"].Value.ToString();
-                    if (dgv.Rows.Cast<DataGridViewRow>().Count(r => closure.IsMatchingRow(r)) > 1)
+                    RowKey rowKey = new RowKey();
+                    rowKey.КодЛесничества = row.Cells["КодЛесничества"].Value.ToString();
+                    rowKey.КодПороды = row.Cells["КодПороды"].Value.ToString();
+                    rowKey.НаименованиеУчЛесничества = row.Cells["НаименованиеУчЛесничества"].Value.ToString();
+                    rowKey.Урочище = row.Cells["Урочище"].Value.ToString();
+                    rowKey.Квартал = row.Cells["Квартал"].Value.ToString();
+                    rowKey.Выделы = row.Cells["Выделы"].Value.ToString();
+                    if (dgv.Rows.Cast<DataGridViewRow>().Count(r => rowKey.IsMatchingRow(r)) > 1)
                     {
-                        MessageBox.Show(string.Format("Запись повторяется: {0}, {1}, {2}, {3}, {4}, {5}", closure.ep, closure.ev, closure.er, closure.es, closure.et, closure.eu), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(string.Format("Запись повторяется: {0}, {1}, {2}, {3}, {4}, {5}", rowKey.КодЛесничества, rowKey.КодПороды, rowKey.НаименованиеУчЛесничества, rowKey.Урочище, rowKey.Квартал, rowKey.Выделы), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
                 }
