@@ -163,31 +163,31 @@ FROM Сп_ТипДороги_17 AS SP INNER JOIN (Данные_17ГЛР AS GLR I
             {
                 {
                     "9",
-                    5.ToString()
+                    "5"
                 },
                 {
                     "15",
-                    12.ToString()
+                    "12"
                 },
                 {
                     "16",
-                    10.ToString()
+                    "10"
                 },
                 {
                     "4",
-                    4.ToString()
+                    "4"
                 },
                 {
                     "8",
-                    11.ToString()
+                    "11"
                 },
                 {
                     "14",
-                    6.ToString()
+                    "6"
                 },
                 {
                     "17",
-                    5.ToString()
+                    "5"
                 }
             };
             dict_cmbIndCur = new Dictionary<string, int>();
